@@ -1,0 +1,7 @@
+// Stand-in for EasyFont's EasyFontTextMesh: a text on screen.
+using UnityEngine;
+
+public class EasyFontTextMesh : MonoBehaviour
+{
+    public string Text;
+}
