@@ -108,12 +108,10 @@ public class CarTests
         GameObject cameraObject = new GameObject("Main Camera");
         cameraObject.tag = "MainCamera";
         Camera camera = cameraObject.AddComponent<Camera>();
-        bord[] corners = new bord[3];
-        for (int type = 1; type <= 3; type++)
-        {
-            corners[type - 1] = new GameObject("corner").AddComponent<bord>();
-            corners[type - 1].type = type;
-        }
+        bord[] corners = { new GameObject("left").AddComponent<bord>(), new GameObject("right").AddComponent<bord>(), new GameObject("other").AddComponent<bord>() };
+        corners[0].type = 1;
+        corners[1].type = 2;
+        corners[2].type = 3;
         Level.Play(Level.F);
         Assert.Equal(camera.ScreenToWorldPoint(new Vector3(0f, 0f, 8f)), corners[0].transform.position);
         Assert.Equal(camera.ScreenToWorldPoint(new Vector3(Screen.width, 0f, 8f)), corners[1].transform.position);

@@ -37,33 +37,22 @@ public class PadTests
     }
 
     [Fact]
-    public void Buttons_SetTheAxes_AndLeanTheBody()
+    public void Buttons_SetTheAxes_AndLeanTheBody_WhichEasesBackWithoutSteering()
     {
         Level level = new Level();
         Level.Play(F);
-        EasyButton.Press("haut");
-        Assert.Equal(1f, level.pad.vertical);
-        Assert.True(level.body.localPosition.x < 0f);
-        EasyButton.Up("haut");
-        Assert.Equal(0f, level.pad.vertical);
-        EasyButton.Press("bas");
-        Assert.Equal(-1f, level.pad.vertical);
-        Assert.True(level.body.localPosition.x > 0f);
-        EasyButton.Up("bas");
-        Assert.Equal(0f, level.pad.vertical);
-        EasyButton.Press("gauche");
-        Assert.Equal(-1f, level.pad.horizontal);
-        Assert.True(level.body.localPosition.z < 0f);
-        EasyButton.Up("gauche");
-        Assert.Equal(0f, level.pad.horizontal);
-        EasyButton.Press("droite");
-        Assert.Equal(1f, level.pad.horizontal);
-        float lean = level.body.localPosition.z;
-        Assert.True(lean > 0f);
-        EasyButton.Up("droite");
-        Assert.Equal(0f, level.pad.horizontal);
+        foreach ((string button, float vertical, float horizontal) in new[] { ("haut", 1f, 0f), ("bas", -1f, 0f), ("gauche", 0f, -1f), ("droite", 0f, 1f) })
+        {
+            level.body.localPosition = Vector3.zero;
+            EasyButton.Press(button);
+            Assert.Equal(new Vector3(0.05f * -vertical, 0f, 0.1f * horizontal), level.body.localPosition);
+            Assert.Equal(vertical, level.pad.vertical);
+            Assert.Equal(horizontal, level.pad.horizontal);
+            EasyButton.Up(button);
+            Assert.Equal(0f, level.pad.vertical + level.pad.horizontal);
+        }
         Level.Play(F);
-        Assert.InRange(level.body.localPosition.z, 0.0001f, lean * 0.95f);
+        Assert.Equal(0.09f, level.body.localPosition.z, 3);
     }
 
     [Fact]
@@ -135,8 +124,8 @@ public class PadTests
         Level level = new Level();
         Level.Play(F);
         level.pad.jump_start();
-        level.Turn(200f);
-        level.Turn(200f);
+        level.Turn(-200f);
+        level.Turn(-200f);
         Assert.Equal(1f, level.body.localPosition.y, 2);
         level.pad.son_app.volume = 0f;
         level.pad.jump_end();
@@ -177,8 +166,9 @@ public class PadTests
         Level.Play(3.1f);
         Assert.Equal(300, GameManager.levelscore[1]);
         Assert.Equal(350, GameManager.money);
-        Assert.Contains("money=350", File.ReadAllLines("PlayerPrefs.txt"));
-        Assert.Contains("levelscore1=300", File.ReadAllLines("PlayerPrefs.txt"));
+        string[] saved = File.ReadAllLines("PlayerPrefs.txt");
+        Assert.Contains("money=350", saved);
+        Assert.Contains("levelscore1=300", saved);
         Assert.Equal("Best300", Level.Text("BestScore"));
         Assert.False(level.pad.Menucontrol.activeSelf);
         Assert.NotNull(GameObject.Find("pub_show(Clone)"));
