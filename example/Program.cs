@@ -13,7 +13,7 @@ bord left = new GameObject("corner left").AddComponent<bord>();
 left.type = 1;
 bord right = new GameObject("corner right").AddComponent<bord>();
 right.type = 2;
-new GameObject("Help");
+new GameObject("Help").AddComponent<EasyFontTextMesh>();
 EasyFontTextMesh bestScore = new GameObject("BestScore").AddComponent<EasyFontTextMesh>();
 EasyFontTextMesh startInfo = new GameObject("StartInfo").AddComponent<EasyFontTextMesh>();
 new GameObject("ScoreTxt").AddComponent<EasyFontTextMesh>();
