@@ -153,15 +153,22 @@ public class PadTests
         Assert.Equal(0f, level.pad.son_app.volume);
     }
 
-    [Fact]
-    public void EndOfRun_ScoresOnce_SavesAndShowsTheEndMenu()
+    // A round on the given level, with that best and money so far, scoring 300.
+    static Level Scored(int inlevel, int best, int money)
     {
-        GameManager.inlevel = 1;
-        GameManager.levelscore[1] = 100;
-        GameManager.money = 50;
+        GameManager.inlevel = inlevel;
+        GameManager.levelscore[inlevel] = best;
+        GameManager.money = money;
         Level level = new Level();
         Level.Play(F);
         level.pad.score = 300;
+        return level;
+    }
+
+    [Fact]
+    public void EndOfRun_ScoresOnce_SavesAndShowsTheEndMenu()
+    {
+        Level level = Scored(1, 100, 50);
         level.car.crashing = true;
         Level.Play(3.1f);
         Assert.Equal(300, GameManager.levelscore[1]);
@@ -180,12 +187,7 @@ public class PadTests
     [Fact]
     public void EndOfRun_ALowerScoreKeepsTheBest_AndASecondCrashScoresNothing()
     {
-        GameManager.inlevel = 0;
-        GameManager.levelscore[0] = 500;
-        GameManager.money = 0;
-        Level level = new Level();
-        Level.Play(F);
-        level.pad.score = 300;
+        Level level = Scored(0, 500, 0);
         level.pad.crash();
         level.pad.score = 900;
         level.pad.crash();
