@@ -233,11 +233,11 @@ public class Pad : MonoBehaviour
             this.Menucontrol.SetActive(!this.Menucontrol.activeSelf);
             if (Time.timeScale == 1)
             {
-                Time.timeScale = 1f;
+                Time.timeScale = 0f;
             }
             else 
             {
-                Time.timeScale = 0f;
+                Time.timeScale = 1f;
             }
         }
     }
@@ -323,6 +323,8 @@ public class Pad : MonoBehaviour
         EasyButton.On_ButtonDown -= new EasyButton.ButtonDownHandler(this.On_ButtonDown);
         EasyButton.On_ButtonPress -= new EasyButton.ButtonPressHandler(this.On_ButtonPress);
         EasyButton.On_ButtonUp -= new EasyButton.ButtonUpHandler(this.On_ButtonUp);
+        // A level left while paused does not leave the next one paused.
+        Time.timeScale = 1f;
     }
 
     public void On_ButtonDown(string buttonName)

@@ -196,16 +196,21 @@ public class PadTests
     }
 
     [Fact]
-    public void Pause_EscapeAfterReadyFlipsTheMenus()
+    public void Pause_EscapeAfterReadyFlipsTheMenusAndStopsTime()
     {
         Level level = new Level();
         Level.Play(5.5f);
         level.Escape();
         Assert.True(level.pad.Menuend.activeSelf);
         Assert.False(level.pad.Menucontrol.activeSelf);
+        Assert.Equal(0f, Time.timeScale);
         level.Escape();
         Assert.False(level.pad.Menuend.activeSelf);
         Assert.True(level.pad.Menucontrol.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        level.Escape();
+        EasyButton.Up("next");
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
