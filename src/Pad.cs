@@ -25,7 +25,7 @@ public class Pad : MonoBehaviour
     {
         this.vertical = 0f;
         this.horizontal = 0f;
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.pub_load, Vector3.zero, Quaternion.identity);
+        UnityEngine.Object.Instantiate(this.pub_load, Vector3.zero, Quaternion.identity);
         this.help = GameObject.Find("Help");
         this.BestScore = GameObject.Find("BestScore").GetComponent("EasyFontTextMesh") as EasyFontTextMesh;
         this.StartInfo = GameObject.Find("StartInfo").GetComponent("EasyFontTextMesh") as EasyFontTextMesh;
@@ -65,7 +65,7 @@ public class Pad : MonoBehaviour
     {
         // End sequence: pub_show appears 3 s after the crash, and the end menu 3 s after that.
         yield return new WaitForSeconds(3f);
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.pub_show, Vector3.zero, Quaternion.identity);
+        UnityEngine.Object.Instantiate(this.pub_show, Vector3.zero, Quaternion.identity);
         yield return new WaitForSeconds(3f);
         this.Menuend.SetActive(true);
     }
@@ -132,7 +132,6 @@ public class Pad : MonoBehaviour
 
     public void LateUpdate()
     {
-        bool flag = true;
         // The jingle volume eases toward 0 every frame after the countdown or a scoring jump sets
         // it to 1.
         this.son_app.volume = Mathf.Lerp(this.son_app.volume, 0f, Time.deltaTime);
@@ -142,15 +141,15 @@ public class Pad : MonoBehaviour
         // An all-zero reading leaves the angle at 0, which maps to tilt 0.
         if (acceleration != Vector3.zero)
         {
-            if (this.forward == flag)
+            if (this.forward)
             {
                 // Device roll in degrees from atan2(x, -y), shifted by centreAngleOffset to set
                 // the neutral pose.
-                tiltAngle = (Mathf.Atan2((float)Input.acceleration.x, -((float)Input.acceleration.y)) * 57.29578f) + this.centreAngleOffset;
+                tiltAngle = (Mathf.Atan2(Input.acceleration.x, -Input.acceleration.y) * Mathf.Rad2Deg) + this.centreAngleOffset;
             }
             else if (!this.forward)
             {
-                tiltAngle = (Mathf.Atan2((float)Input.acceleration.x, -((float)Input.acceleration.y)) * 57.29578f) + this.centreAngleOffset;
+                tiltAngle = (Mathf.Atan2(Input.acceleration.x, -Input.acceleration.y) * Mathf.Rad2Deg) + this.centreAngleOffset;
             }
         }
         // Maps [-fullTiltAngle, fullTiltAngle] to [-1, 1], clamped: with 25, a 12.5 degree tilt
@@ -163,7 +162,7 @@ public class Pad : MonoBehaviour
         }
         if (this.vehicule != null)
         {
-            if (this.vehicule.crashing == flag)
+            if (this.vehicule.crashing)
             {
                 this.crash();
             }
@@ -177,7 +176,7 @@ public class Pad : MonoBehaviour
             {
                 this.vehicule.gameObject.rigidbody.AddForce(this.vehicule.gameObject.transform.up * 5000);
             }
-            if (this.inair == flag)
+            if (this.inair)
             {
                 Vector3 vector = this.vehicule.transform.TransformDirection(Vector3.forward);
                 vector.y = 0;
@@ -201,7 +200,7 @@ public class Pad : MonoBehaviour
             {
                 // The body eases toward height 1 in the air and 1.5 on the ground, at 6 *
                 // deltaTime per frame.
-                if (this.inair == flag)
+                if (this.inair)
                 {
                     float height = Mathf.Lerp(this.body.transform.localPosition.y, 1f, Time.deltaTime * 6f);
                     Vector3 localPosition = this.body.transform.localPosition;
@@ -226,7 +225,7 @@ public class Pad : MonoBehaviour
             }
         }
         // Pause works only in play scenes and after the countdown; both menus flip together.
-        if (Application.loadedLevelName != "Menu" && Application.loadedLevelName != "CarSelect" && Application.loadedLevelName != "LevelSelect" && Input.GetKeyDown(KeyCode.Escape) == flag && this.Ready == flag)
+        if (Application.loadedLevelName != "Menu" && Application.loadedLevelName != "CarSelect" && Application.loadedLevelName != "LevelSelect" && Input.GetKeyDown(KeyCode.Escape) && this.Ready)
         {
             Debug.Log("pause");
             this.Menuend.SetActive(!this.Menuend.activeSelf);
