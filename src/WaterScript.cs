@@ -13,11 +13,11 @@ public class WaterScript : MonoBehaviour
     {
         // Wheel-ignoring water multiplies every force below by 3; other water uses 1.
         this.forceFactor = !this.ignoreWheelColliders ? 1f : 3f;
-        if ((bool)trig.attachedRigidbody)
+        if (trig.attachedRigidbody)
         {
             // With ignoreWheelColliders set, WheelColliders and colliders carrying WheelEnhance
             // get no force, only the rest of the rigidbody does.
-            if (!this.ignoreWheelColliders || ((this.ignoreWheelColliders && trig.GetType() != typeof(WheelCollider)) && !((WheelEnhance)((Behaviour)trig.GetComponent(typeof(WheelEnhance)))))) 
+            if (!this.ignoreWheelColliders || ((this.ignoreWheelColliders && trig.GetType() != typeof(WheelCollider)) && !((WheelEnhance)trig.GetComponent(typeof(WheelEnhance))))) 
             {
                 // Drag factor is 0.1 - 0.1 * dot: 0 when moving with the flow, 0.1 across it, 0.2
                 // against it.
@@ -28,11 +28,11 @@ public class WaterScript : MonoBehaviour
                 {
                     trig.attachedRigidbody.AddForceAtPosition((this.flow * 100f) * this.forceFactor, trig.bounds.center);
                 }
-                if ((bool)((VehicleParent)((Behaviour)trig.attachedRigidbody.GetComponent(typeof(VehicleParent)))) && !(this.flow.y < 0f))
+                if ((VehicleParent)trig.attachedRigidbody.GetComponent(typeof(VehicleParent)) && !(this.flow.y < 0f))
                 {
                     // Lift is 0.2g times clamp(2 - density, 0, 2): density 1 gives 0.2g, density 2
                     // or more gives none.
-                    trig.attachedRigidbody.AddForceAtPosition(((-Physics.gravity * 0.2f) * Mathf.Clamp(2f - ((VehicleParent)((Behaviour)trig.attachedRigidbody.GetComponent(typeof(VehicleParent)))).density, 0f, 2f)) * this.forceFactor, trig.bounds.center, ForceMode.Acceleration);
+                    trig.attachedRigidbody.AddForceAtPosition(((-Physics.gravity * 0.2f) * Mathf.Clamp(2f - ((VehicleParent)trig.attachedRigidbody.GetComponent(typeof(VehicleParent))).density, 0f, 2f)) * this.forceFactor, trig.bounds.center, ForceMode.Acceleration);
                 }
             }
         }

@@ -14,8 +14,8 @@ public class WheelEnhance : MonoBehaviour
     public void Start()
     {
         // Same sideways friction Main sets: grip * wideFric * 0.5.
-        this.mat.dynamicFriction2 = ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).grip * ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).wideFric * 0.5f;
-        this.mat.staticFriction2 = ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).grip * ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).wideFric * 0.5f;
+        this.mat.dynamicFriction2 = ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).grip * ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).wideFric * 0.5f;
+        this.mat.staticFriction2 = ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).grip * ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).wideFric * 0.5f;
     }
 
     [NonSerialized]
@@ -35,24 +35,24 @@ public class WheelEnhance : MonoBehaviour
         Vector3 localEulerAngles = base.transform.localEulerAngles;
         localEulerAngles.y = steerAngle;
         base.transform.localEulerAngles = localEulerAngles;
-        float camber = ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).camber;
+        float camber = ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).camber;
         Vector3 cambered = base.transform.localEulerAngles;
         cambered.z = camber;
         base.transform.localEulerAngles = cambered;
         // Handbrake acts only on wheels flagged ebrake: forward friction grip * wideFric * 0.5,
         // averaged with the ground.
-        if (((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).ebrake && Input.GetButton(ControlScript.ebrakeButtonStatic))
+        if (((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).ebrake && Input.GetButton(ControlScript.ebrakeButtonStatic))
         {
-            this.mat.dynamicFriction = ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).grip * ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).wideFric * 0.5f;
-            this.mat.staticFriction = ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).grip * ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).wideFric * 0.5f;
+            this.mat.dynamicFriction = ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).grip * ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).wideFric * 0.5f;
+            this.mat.staticFriction = ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).grip * ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).wideFric * 0.5f;
             this.mat.frictionCombine = PhysicMaterialCombine.Average;
         }
-        else if (!((VehicleParent)((Behaviour)this.car.GetComponent(typeof(VehicleParent)))).autoShift && !(Input.GetAxis(ControlScript.brakeAxisStatic) <= 0f))
+        else if (!((VehicleParent)this.car.GetComponent(typeof(VehicleParent))).autoShift && !(Input.GetAxis(ControlScript.brakeAxisStatic) <= 0f))
         {
             // Manual-gearbox braking scales with the axis: grip 1, wideFric 2 and axis 0.5 give
             // 0.3.
-            this.mat.dynamicFriction = (((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).grip * ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).wideFric * 0.3f) * Input.GetAxis(ControlScript.brakeAxisStatic);
-            this.mat.staticFriction = (((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).grip * ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).wideFric * 0.3f) * Input.GetAxis(ControlScript.brakeAxisStatic);
+            this.mat.dynamicFriction = (((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).grip * ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).wideFric * 0.3f) * Input.GetAxis(ControlScript.brakeAxisStatic);
+            this.mat.staticFriction = (((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).grip * ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).wideFric * 0.3f) * Input.GetAxis(ControlScript.brakeAxisStatic);
             this.mat.frictionCombine = PhysicMaterialCombine.Average;
         }
         else 
@@ -71,8 +71,8 @@ public class WheelEnhance : MonoBehaviour
         // is in the collider's local space, so the second friction values act along its local X.
         this.mat = new PhysicMaterial();
         this.mat.frictionDirection2 = Vector3.right;
-        this.mat.dynamicFriction2 = ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).grip * ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).wideFric * 0.5f;
-        this.mat.staticFriction2 = ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).grip * ((CarWheelColScript)((Behaviour)base.transform.parent.GetComponent(typeof(CarWheelColScript)))).wideFric * 0.5f;
+        this.mat.dynamicFriction2 = ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).grip * ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).wideFric * 0.5f;
+        this.mat.staticFriction2 = ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).grip * ((CarWheelColScript)base.transform.parent.GetComponent(typeof(CarWheelColScript))).wideFric * 0.5f;
         this.mat.bounciness = 0.5f;
         this.mat.bounceCombine = PhysicMaterialCombine.Average;
         ((CapsuleCollider)this.GetComponent(typeof(CapsuleCollider))).material = this.mat;
