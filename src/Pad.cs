@@ -178,18 +178,18 @@ public class Pad : MonoBehaviour
             }
             if (this.inair)
             {
-                Vector3 vector = this.vehicule.transform.TransformDirection(Vector3.forward);
-                vector.y = 0;
-                float step = Vector3.Angle(this.lastPoint, vector);
+                Vector3 heading = this.vehicule.transform.TransformDirection(Vector3.forward);
+                heading.y = 0;
+                float step = Vector3.Angle(this.lastPoint, heading);
                 // Per-frame yaw steps are signed by the cross product's Y and summed, so two full
                 // turns read 720 and opposite turns cancel. A step over 180 degrees in one frame
                 // would be read as the other direction.
-                if (!((Vector3.Cross(this.lastPoint, vector)).y >= 0))
+                if (!((Vector3.Cross(this.lastPoint, heading)).y >= 0))
                 {
                     step *= -1;
                 }
                 this.totalRotation += step;
-                this.lastPoint = vector;
+                this.lastPoint = heading;
             }
             // Found by name, and retried every frame until a Body exists.
             if (this.body == null)
@@ -210,17 +210,17 @@ public class Pad : MonoBehaviour
                 else 
                 {
                     float height = Mathf.Lerp(this.body.transform.localPosition.y, 1.5f, Time.deltaTime * 6f);
-                    Vector3 localPosition2 = this.body.transform.localPosition;
-                    localPosition2.y = height;
-                    this.body.transform.localPosition = localPosition2;
+                    Vector3 localPosition = this.body.transform.localPosition;
+                    localPosition.y = height;
+                    this.body.transform.localPosition = localPosition;
                 }
                 // With no steering input the sideways lean eases back to 0.
                 if (horizontal == 0)
                 {
                     float depth = Mathf.Lerp(this.body.transform.localPosition.z, 0f, Time.deltaTime * 6f);
-                    Vector3 localPosition4 = this.body.transform.localPosition;
-                    localPosition4.z = depth;
-                    this.body.transform.localPosition = localPosition4;
+                    Vector3 localPosition = this.body.transform.localPosition;
+                    localPosition.z = depth;
+                    this.body.transform.localPosition = localPosition;
                 }
             }
         }
@@ -351,9 +351,9 @@ public class Pad : MonoBehaviour
             if (this.body != null)
             {
                 float newX = Mathf.Lerp(this.body.transform.localPosition.x, 0.5f, Time.deltaTime * 6f);
-                Vector3 localPosition2 = this.body.transform.localPosition;
-                localPosition2.x = newX;
-                this.body.transform.localPosition = localPosition2;
+                Vector3 localPosition = this.body.transform.localPosition;
+                localPosition.x = newX;
+                this.body.transform.localPosition = localPosition;
             }
         }
         else if (buttonName == "gauche")
@@ -362,9 +362,9 @@ public class Pad : MonoBehaviour
             if (this.body != null)
             {
                 float newZ = Mathf.Lerp(this.body.transform.localPosition.z, -1f, Time.deltaTime * 6f);
-                Vector3 localPosition3 = this.body.transform.localPosition;
-                localPosition3.z = newZ;
-                this.body.transform.localPosition = localPosition3;
+                Vector3 localPosition = this.body.transform.localPosition;
+                localPosition.z = newZ;
+                this.body.transform.localPosition = localPosition;
             }
         }
         else if (buttonName == "droite")
@@ -373,9 +373,9 @@ public class Pad : MonoBehaviour
             if (this.body != null)
             {
                 float newZ = Mathf.Lerp(this.body.transform.localPosition.z, 1f, Time.deltaTime * 6f);
-                Vector3 localPosition4 = this.body.transform.localPosition;
-                localPosition4.z = newZ;
-                this.body.transform.localPosition = localPosition4;
+                Vector3 localPosition = this.body.transform.localPosition;
+                localPosition.z = newZ;
+                this.body.transform.localPosition = localPosition;
             }
         }
         else if (buttonName == "boost")
